@@ -3,12 +3,12 @@ using UnityEngine;
 public class RotateRocket : Rocket {
 
 	/// <summary>
-	/// LookAt aims the forward axis at the mouse. Only the z angle is kept, so the launcher turns
-	/// in the screen plane.
+	/// Turns about z alone so that the up axis, along which RocketPointer casts, points at the
+	/// mouse.
 	/// </summary>
 	protected override void UpdateTransform(){
-		cached_transform.LookAt(mouse_world_point);
-		cached_transform.localEulerAngles = new Vector3(0, 0, cached_transform.localEulerAngles.z);
+		Vector3 dir = mouse_world_point - cached_transform.position;
+		cached_transform.localEulerAngles = new Vector3(0, 0, Mathf.Atan2(-dir.x, dir.y) * Mathf.Rad2Deg);
 	}
 
 

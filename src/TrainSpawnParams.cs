@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class TrainSpawnParams : ScriptableObject {
+
+	public int colors_count = 7;
+}
