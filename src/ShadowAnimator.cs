@@ -34,7 +34,7 @@ public class ShadowAnimator : MonoBehaviour {
 		LogicEvents.OnChangePlayer += this.OnChangePlayer;
 	}
 
-	void OnDisable(){
+	void OnDestroy(){
 		LogicEvents.OnChangePlayer -= this.OnChangePlayer;
 	}
 
