@@ -156,7 +156,7 @@ public class RocketPointer : MonoBehaviour {
 	}
 
 	void UpdateInsertMarker(bool is_forward){
-		if (showMarker && (bool)hit_ball){
+		if (showMarker && hit_ball){
 			insertMarker.SetActive(true);
 			
 			Vector3 pos = Vector3.zero;

@@ -52,11 +52,11 @@ public class SFXManager {
 
 	static public GameObject CreateBonusSFX(BONUS_TYPE bonus_type, Ball bonus_ball)
 	{
-		if ((bool)bonus_ball){
+		if (bonus_ball){
 			string fx_name = "FX/FX_Bonus_" + bonus_type.ToString();
 			GameObject go = Utils.InstantiateResource(fx_name);
 
-			if ((bool)go){
+			if (go){
 				// Parented to the ball mesh so it follows the ball. A warning is logged when the
 				// ball is null or the resource is missing.
 				go.transform.parent = bonus_ball.mesh_cached_transform;
