@@ -43,11 +43,11 @@ public class SlideRocket : Rocket {
 		
 		float old_pos = transform.position.x;
 		
-		float aa = mouse_world_point.x - pnt1.x;
+		float mouse_offset = mouse_world_point.x - pnt1.x;
 		// Mouse at pnt1.x-3 gives 0, and at pnt1.x+12 gives 10.
-		float bb = Mathf.Clamp(aa, 0, slideDistance);
+		float slide_offset = Mathf.Clamp(mouse_offset, 0, slideDistance);
 		
-		transform.position = pnt1 + new Vector3(bb, 0,0); 
+		transform.position = pnt1 + new Vector3(slide_offset, 0,0); 
 		
 		// Reports whether x actually changed this frame.
 		OnMove(old_pos != transform.position.x);
