@@ -96,11 +96,7 @@ public class SFXManager {
 
 	static public GameObject SpawnFX(string fx_name, Vector3 pos)
 	{
-
-		string path = "FX/" + fx_name;
-		GameObject go = Utils.InstantiateResource(path, pos);
-		
-		return go;
+		return Utils.InstantiateResource("FX/" + fx_name, pos);
 	}
 
 
