@@ -7,10 +7,10 @@ using static Xunit.Assert;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class JobTests {
+public class GameTests {
 	int seen;
 
-	public JobTests () {
+	public GameTests () {
 		Load(false);
 	}
 
